@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MiniMapMark : MonoBehaviour {
+
+	public Transform target;
+}

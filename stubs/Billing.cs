@@ -1,0 +1,10 @@
+// Stand-in for the app store's billing service: every purchase comes back unpaid.
+public class Billing
+{
+    public static Billing Instance = new Billing();
+
+    public virtual bool Purchase(string productId)
+    {
+        return false;
+    }
+}
