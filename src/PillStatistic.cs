@@ -12,6 +12,7 @@ public class PillStatistic : MonoBehaviour {
 	private float _headScaleTime = 1f;
 
 	private float _changeFactor;
+	private bool _pillActive;
 	
 	// Use this for initialization
 	void Start () {
@@ -26,6 +27,7 @@ public class PillStatistic : MonoBehaviour {
 	/// </summary>
 	public void PillActivation(bool flyingHero, float changeFactor){
 		_changeFactor = changeFactor;
+		_pillActive = true;
 
 		CharParameters.inst.Max_health += _changeFactor / 10f;
 		CharParameters.inst.Max_speed += _changeFactor / 10f;
@@ -40,10 +42,12 @@ public class PillStatistic : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Subtracts the stored factor, so it only balances a PillActivation call made on this same
+	/// Subtracts the stored factor once, so it only balances a PillActivation call made on this same
 	/// instance.
 	/// </summary>
 	public void EndPillActive(){
+		if (!_pillActive) return;
+		_pillActive = false;
 		CharParameters.inst.Max_health -= _changeFactor / 10f;
 		CharParameters.inst.Max_speed -= _changeFactor / 10f;
 		CharParameters.inst.Max_stamina -= _changeFactor / 10f;

@@ -90,7 +90,7 @@ public class PillsController : MonoBehaviour {
 			_timerCurrent -= Time.deltaTime;
 
 			// The cast truncates, so 59.7 seconds shows as 59.
-			_timerUI.text = string.Empty + (int)_timerCurrent;
+			if(_timerUI != null) _timerUI.text = string.Empty + (int)_timerCurrent;
 
 		} else if(_pillActive){
 			_currentPills.GetComponent<PillStatistic>().EndPillActive();
@@ -136,6 +136,7 @@ public class PillsController : MonoBehaviour {
 
 			PlayerPrefs.SetInt ("PillsNumbers", _pillsNumbers);
 
+			if (_currentPills != null) Destroy(_currentPills);
 			_currentPills = Instantiate(_pillsPrefab);
 			_currentPills.GetComponent<PillStatistic>().PillActivation(_pillsTakeFlying, _changeFartor);
 			_timerCurrent = _timerMax;

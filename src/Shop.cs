@@ -12,8 +12,7 @@ namespace ZalleTor.Extensions
             if (!Billing.Instance.Purchase(item.id))
                 return;
             item.CurrentCount += item.buyCount;
-            if (onBuySuccess != null)
-                onBuySuccess(item);
+            onBuySuccess?.Invoke(item);
         }
     }
 }

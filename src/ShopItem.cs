@@ -12,8 +12,8 @@ namespace ZalleTor.Extensions
         // How many have been bought, saved under the item's id.
         public int CurrentCount
         {
-            get { return PlayerPrefs.GetInt(id); }
-            set { PlayerPrefs.SetInt(id, value); }
+            get => PlayerPrefs.GetInt(id);
+            set => PlayerPrefs.SetInt(id, value);
         }
     }
 }

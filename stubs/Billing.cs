@@ -1,10 +1,7 @@
 // Stand-in for the app store's billing service: every purchase comes back unpaid.
 public class Billing
 {
-    public static Billing Instance = new Billing();
+    public static Billing Instance = new();
 
-    public virtual bool Purchase(string productId)
-    {
-        return false;
-    }
+    public virtual bool Purchase(string productId) => false;
 }

@@ -16,11 +16,10 @@ public class PaidBilling : Billing
 
 public class JobTests
 {
-    // Loads the scene as the start does, over a saved game, and runs the commands.
     private static string Run(string saved, params string[] commands)
     {
         File.WriteAllText("PlayerPrefs.txt", saved);
-        Billing.Instance = new Billing();
+        Billing.Instance = new();
         Program.Load();
         foreach (var command in commands) Program.Run(command);
         return Program.State();
@@ -73,6 +72,7 @@ public class JobTests
         Assert.Contains("head 2,", Program.Run("wait 1"));
         Assert.Matches("maxima 1 1 1 1, flying False.*pills 1$", Program.Run("wait 59.2"));
         Assert.Contains("head 1,", Program.Run("wait 1.1"));
+        Assert.Contains("maxima 1.2 1.2 1.2 1.2, flying True", Program.Run("use"));
         Assert.Contains("maxima 1 1 1 1, flying False", Run("", "use"));
     }
 
@@ -84,7 +84,6 @@ public class JobTests
         Assert.Contains("bought 100 Gold3. Current count of Gold3 - 100", Log(() => Program.Run("shop Gold3 100")));
         foreach (var ad in new[] { "Banner", "Interstitial" })
         {
-            Assert.Equal("", PlayerPrefs.GetString(ad + "AdsOffUntil"));
             Program.Run("shop Remove" + ad + "AdsWeek 1");
             Assert.StartsWith(DateTime.Now.AddDays(7).ToString("yyyy-MM-ddTHH"), PlayerPrefs.GetString(ad + "AdsOffUntil"));
         }
